@@ -3,11 +3,9 @@ using System.ComponentModel;
 using System.IO;
 using System.Xml.Serialization;
 using torneTec.Veos.Common.Libraries.VeosCore;
-using torneTec.Veos.Common.Libraries.VeosCore.Logging.Interface;
 using torneTec.Veos.Common.Libraries.VeosCore.Tools;
 using torneTec.Veos.Common.Libraries.VeosObjectModel;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Classes.Base;
-using torneTec.Veos.Common.Libraries.VeosObjectModel.Definitions;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Properties;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Validation;
 

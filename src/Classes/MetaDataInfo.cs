@@ -1,11 +1,8 @@
 using System;
 using System.ComponentModel;
-using torneTec.Veos.Common.Libraries.VeosObjectModel.Definitions.Templates;
 using torneTec.Veos.Common.Libraries.VeosCore;
-using torneTec.Veos.Common.Libraries.VeosCore.Logging.Interface;
 using torneTec.Veos.Common.Libraries.VeosObjectModel;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Classes.Base;
-using torneTec.Veos.Common.Libraries.VeosObjectModel.Definitions;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Validation;
 
 namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes

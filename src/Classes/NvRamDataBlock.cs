@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
-using torneTec.Veos.Common.Libraries.VeosCore.Logging.Interface;
 using torneTec.Veos.Common.Libraries.VeosObjectModel;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Classes.Base;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Validation;

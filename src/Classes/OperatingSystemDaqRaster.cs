@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using torneTec.Veos.Common.Libraries.VeosCore.Logging.Interface;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Classes.Base;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Definitions.SteeringLogic;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Validation;

@@ -134,7 +134,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation
 
         /// <summary>
         /// Runs the queued steps in FIFO order. A failed Warning only adds to the count; a failed
-        /// Error ends validation at once.
+        /// Error or Fatal ends validation at once.
         /// </summary>
         private void ValidateInternal()
         {
@@ -152,7 +152,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation
                     // A step that returns true counts as passed whatever its severity.
                     if (!currentStep.Execute())
                     {
-                        if (currentStep.Constraint.Severity == ConstraintSeverity.Error)
+                        if (currentStep.Constraint.Severity >= ConstraintSeverity.Error)
                         {
                             ValidationResult = false;
                             OffSimMessageForwarder.Submit(new ValidationErrorMessage(), OffSimMessageType.Error);
@@ -162,8 +162,8 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation
                         }
                         if (currentStep.Constraint.Severity == ConstraintSeverity.Warning)
                         {
-                            // Only Warning failures are counted. Failures with other severities
-                            // that are not Error pass without a count.
+                            // Only Warning failures are counted. Failures below Warning pass
+                            // without a count.
                             errors++;
                         }
                     }
@@ -174,13 +174,14 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation
                 }
 
                 
-                // Reads the property value again after the check. A failure here is only written
-                // to debug output and does not fail validation.
+                // Reads the property value again after the check and queues the checks of the
+                // objects it holds. A failure here is only written to debug output and does not
+                // fail validation.
                 if (currentStep.Order != null)
                 {
                     try
                     {
-                        currentStep.Order.GetPropertyValue();
+                        PropagateToNextObject(currentStep.Order.GetPropertyValue(), currentStep.Order);
                     }
                     catch (Exception)
                     {
@@ -277,6 +278,13 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation
             if (recentNamedObject == null)
             {
                 recentNamedObject = objectToCheck;
+            }
+
+            // An object already processed is skipped, so the walk ends at owners and at objects
+            // reached through several paths.
+            if (processedItems.Contains(simulationObject))
+            {
+                return;
             }
 
             processedItems.Add(simulationObject);

@@ -102,9 +102,9 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation.Bas
          var messageInstances = this.CreateValidationFailureMessage();
          foreach (var message in messageInstances)
          {
-            // Messages marked NoError keep that severity; all others take the severity that this
-            // constraint maps to.
-            if (global::torneTec.Veos.Common.Libraries.VeosTypes.Severity.NoError != message.Severity)
+            // Messages marked NoError keep that severity, and so do all messages of a constraint
+            // that maps to NoError; all others take the severity that this constraint maps to.
+            if (global::torneTec.Veos.Common.Libraries.VeosTypes.Severity.NoError != message.Severity && global::torneTec.Veos.Common.Libraries.VeosTypes.Severity.NoError != validationItemSeverity)
             {
                message.Severity = validationItemSeverity;
             }
