@@ -139,6 +139,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         public void AddVpu(IVpu vpu)
         {
             (vpu as Vpu).Owner = this;
+            (vpu.MetaData as MetaDataInfo).Owner = this;
             this.Vpus.Add(vpu);
 
             var config = new VpuConfiguration(vpu) { Owner = this.ProjectConfiguration };

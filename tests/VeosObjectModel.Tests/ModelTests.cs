@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using torneTec.Veos.Common.Libraries.VeosObjectModel;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Classes;
 using torneTec.Veos.Common.Libraries.VeosObjectModel.Properties;
+using torneTec.Veos.Common.Libraries.VeosObjectModel.Validation;
 using Xunit;
 
 namespace VeosObjectModel.Tests
@@ -25,6 +26,22 @@ namespace VeosObjectModel.Tests
 
             Assert.Same(keep, Assert.Single(system.Vpus));
             Assert.Same(keep, Assert.Single(system.ProjectConfiguration.VpuConfigurations).ReferencedVpu);
+        }
+
+        [Fact]
+        public void VpuFromAddVpuIsPairedLikeAddNewVpu()
+        {
+            ISimulationSystem system = new SimulationSystem() { Name = "System" };
+            TestModel.AddVpu(system, "Engine");
+            var vpu = new Vpu() { Name = "Gearbox" };
+            system.AddVpu(vpu);
+
+            Assert.True(system.PerformValidation(ValidationPhase.All));
+
+            var senders = Observe(system);
+            vpu.MetaData.Description = "Shifts gears";
+            Assert.True(system.IsDirty);
+            Assert.Same(vpu.MetaData, Assert.Single(senders));
         }
 
         [Fact]
