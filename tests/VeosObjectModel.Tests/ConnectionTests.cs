@@ -124,6 +124,25 @@ namespace VeosObjectModel.Tests
         }
 
         [Fact]
+        public void ConnectUnconnectedPortsByName_PassesOverASecondConnectionOfTheSameSourcePath()
+        {
+            ISimulationSystem system = new SimulationSystem();
+            TestModel.AddScalarPort(TestModel.AddVpu(system, "Tx"), "Speed", VpuPortDirection.Output);
+            TestModel.AddScalarPort(TestModel.AddVpu(system, "Rx"), "Speed", VpuPortDirection.Input);
+            system.ConnectUnconnectedPortsByName();
+            var other = TestModel.AddScalarPort(TestModel.AddVpu(system, "Other"), "Speed", VpuPortDirection.Output);
+            var rx3 = TestModel.AddScalarPort(TestModel.AddVpu(system, "Rx3"), "Speed", VpuPortDirection.Input);
+            system.AddNewVpuPortConnection(other).ConnectToVpuPort(rx3);
+            var rx4 = TestModel.AddScalarPort(TestModel.AddVpu(system, "Rx4"), "Speed", VpuPortDirection.Input);
+
+            var count = 0;
+            TestModel.Capture(() => count = system.ConnectUnconnectedPortsByName());
+
+            Assert.Equal(1, count);
+            Assert.True(rx4.Element.IsConnected);
+        }
+
+        [Fact]
         public void RemoveVpu_DropsItsConnectionsAndFreesInputsForRewiring()
         {
             ISimulationSystem system = new SimulationSystem();

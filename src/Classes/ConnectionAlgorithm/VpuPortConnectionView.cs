@@ -195,9 +195,12 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes.ConnectionAlgor
         /// <param name="vpuPortConnection">Vpu port port connection.</param>
         private void AddVpuPortConnectionInternal(string elementPath, IVpuPortConnection vpuPortConnection)
         {
-            // Dictionary.Add throws on a duplicate key, so two connections whose source elements
-            // share a path make initialisation or Refresh fail.
-            this.connectionsPerSourceElementPath.Add(elementPath, vpuPortConnection);
+            // The first connection mapped to a path is kept; a later connection whose source
+            // element shares that path is passed over.
+            if (!this.connectionsPerSourceElementPath.ContainsKey(elementPath))
+            {
+                this.connectionsPerSourceElementPath.Add(elementPath, vpuPortConnection);
+            }
         }
 
         #endregion
