@@ -216,6 +216,8 @@ namespace VeosObjectModel.Tests
         {
             var system = CreateWiredSystem(out _, out var receiver);
             receiver.Name = "Sender";
+            // A VPU whose name is not set yet takes no part in the name check.
+            system.AddNewVpu(Guid.NewGuid());
 
             var (result, output) = Validate(system, ValidationPhase.All);
 

@@ -46,9 +46,13 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation
                 return;
             }
 
-            // The getter may return null; a null key would make the dictionary throw
-            // ArgumentNullException.
+            // The getter may return null, for example a name not set yet; such an item has no
+            // value to compare and is skipped.
             var valueToCheck = getter(item);
+            if (valueToCheck == null)
+            {
+                return;
+            }
 
             if (!uniquenessDictionary.ContainsKey(valueToCheck))
             {
