@@ -464,6 +464,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
                 if ((portConnection.SourcePort == null) || (!portConnection.DestinationPorts.Any<IVpuPortBase>()))
                 {
                     this.RemoveVpuPortConnection(portConnection);
+                    continue;
                 }
 
                 // The source port belongs to a VPU that is no longer in Vpus, for example after
@@ -471,6 +472,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
                 if ((portConnection.SourcePort != null) && (portConnection.SourcePort.Owner != null) && (!this.Vpus.Contains(portConnection.SourcePort.Owner.Id)))
                 {
                     this.RemoveVpuPortConnection(portConnection);
+                    continue;
                 }
 
                 if (portConnection.DestinationPorts.LongLength == 0)

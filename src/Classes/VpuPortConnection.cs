@@ -289,11 +289,11 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         public void CheckAndRemoveInvalidReferences()
         {
             // A source that is missing or no longer listed by its unit removes the whole
-            // connection from the system. The method goes on afterwards, so later steps still run
-            // on the removed object.
+            // connection from the system, and nothing more is done on the removed object.
             if (this.SourcePort == null || !this.SourcePort.Owner.VpuPorts.Contains(this.SourcePort))
             {
                 this.Owner.RemoveVpuPortConnection(this);
+                return;
             }
 
             // DestinationPorts is a snapshot, so disconnecting inside this loop does not disturb

@@ -166,9 +166,9 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes.ConnectionAlgor
             // Remove the port connection from the kvp's.
             foreach (IVpuPortElementConnection element in vpuPortConnection.SourceElements)
             {
-                // Paths are removed by key alone, so an entry for the same path is dropped even if
-                // it maps to another connection.
-                this.connectionsPerSourceElementPath.Remove(GetDataElementPath(element.Source));
+                // A path is removed only where it maps to this connection; an entry of the same
+                // path that maps to another connection stays.
+                this.connectionsPerSourceElementPath.Remove(new KeyValuePair<string, IVpuPortConnection>(GetDataElementPath(element.Source), vpuPortConnection));
             }
         }
 

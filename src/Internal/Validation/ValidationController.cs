@@ -205,7 +205,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation
 
             if (hasIntegrity)
             {
-                OffSimMessageForwarder.Submit(new ValidationCompletedMessage(), OffSimMessageType.Error);
+                OffSimMessageForwarder.Submit(new ValidationCompletedMessage(), OffSimMessageType.Info);
             }
 
             if (!hasIntegrity)
