@@ -303,7 +303,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
                             
                             if(existingSourcePort != null)
                             {
-                                OffSimMessageForwarder.Submit(new MultipleConnectionsInForVpuPortMessage(destinationPort.Name, destinationPort.Id, ((IVpu)destinationPort.Owner).Name, ((IVpu)destinationPort.Owner).Id, existingSourcePort.Name, existingSourcePort.Id, ((IVpu)existingSourcePort.Owner).Name, ((IVpu)existingSourcePort.Owner).Id), OffSimMessageType.Error);
+                                OffSimMessageForwarder.Submit(new MultipleConnectionsInForVpuPortMessage(destinationPort.Name, destinationPort.Id, destinationPort.Owner.Name, destinationPort.Owner.Id, existingSourcePort.Name, existingSourcePort.Id, existingSourcePort.Owner.Name, existingSourcePort.Owner.Id), OffSimMessageType.Error);
                                 result = ConstraintSeverity.Error;
                                 continue;
                             }
@@ -331,8 +331,8 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
 
             // Internal and external XCP services go into one pool. Two VPUs, or the two services
             // of one VPU, sharing a TCP port are therefore reported.
-            xcpPorts.AddRange(this.Vpus.Cast<IVpu>().Where(vpu => vpu != null && vpu.TargetSoftware != null && vpu.TargetSoftware.Configuration != null && vpu.TargetSoftware.Configuration.HasXcp).Select(vpu => vpu.TargetSoftware.InternalXcpService));
-            xcpPorts.AddRange(this.Vpus.Cast<IVpu>().Where(vpu => vpu != null && vpu.TargetSoftware != null && vpu.TargetSoftware.Configuration != null && vpu.TargetSoftware.Configuration.HasXcp).Select(vpu => vpu.TargetSoftware.ExternalXcpService));
+            xcpPorts.AddRange(this.Vpus.Where(vpu => vpu != null && vpu.TargetSoftware != null && vpu.TargetSoftware.Configuration != null && vpu.TargetSoftware.Configuration.HasXcp).Select(vpu => vpu.TargetSoftware.InternalXcpService));
+            xcpPorts.AddRange(this.Vpus.Where(vpu => vpu != null && vpu.TargetSoftware != null && vpu.TargetSoftware.Configuration != null && vpu.TargetSoftware.Configuration.HasXcp).Select(vpu => vpu.TargetSoftware.ExternalXcpService));
 
             // Items are grouped by TcpPort; each service in a group of two or more is reported
             // with its port and name.
@@ -458,10 +458,10 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         {
             // Iterates over a snapshot because RemoveVpuPortConnection changes VpuPortConnections
             // while the loop runs.
-            foreach (var portConnection in this.VpuPortConnections.ToArray<IVpuPortConnection>())
+            foreach (var portConnection in this.VpuPortConnections.ToArray())
             {
                 // A connection with no source or no destination carries no data, so it is dropped.
-                if ((portConnection.SourcePort == null) || (!portConnection.DestinationPorts.Any<IVpuPortBase>()))
+                if ((portConnection.SourcePort == null) || (!portConnection.DestinationPorts.Any()))
                 {
                     this.RemoveVpuPortConnection(portConnection);
                     continue;
