@@ -359,7 +359,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
 
                 // Each destination must still belong to a unit that belongs to the system, and
                 // must not be a Source-direction port.
-                foreach (IVpuPortBase destinationPort in this.DestinationPorts.ToArray())
+                foreach (IVpuPortBase destinationPort in this.DestinationPorts)
                 {
                     if (!this.CheckVpuPortReference(destinationPort))
                     {

@@ -72,7 +72,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes.Base
       {
          // Only a null target is reported here; the referenceCheck function is not applied during
          // validation.
-         if (null == (T) this.Reference)
+         if (null == this.Reference)
          {
             OffSimMessageForwarder.Submit(new InvalidReferenceFoundMessage(this.Id.ToString()));
             return ConstraintSeverity.Warning;
@@ -138,8 +138,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes.Base
       {
           // This throws if Reference is null, because the dirty notification is passed on to the
           // referenced object.
-          var referenceAsSimulationObject = (ISimulationObject)this.Reference; // needed for resharper
-          referenceAsSimulationObject.NotifyDirtyFlag(sender, propertyChangedEventArgs);
+          this.Reference.NotifyDirtyFlag(sender, propertyChangedEventArgs);
       }
    }
 }

@@ -313,7 +313,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation
 
             foreach (var propertyInfo in propertyInfos)
             {
-                if (default(PropertyInfo) == propertyInfo)
+                if (null == propertyInfo)
                 {
                     continue;
                 }
