@@ -7,7 +7,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
 {
     /// <summary>
     /// Holds three ordered groups of custom functions. The collections are exposed read-only;
-    /// changes go only through the Add and Remove methods, which cast to the concrete type.
+    /// changes go only through the Add and Remove methods.
     /// </summary>
     internal class ModelFunctions : SimulationObject, IModelFunctions
     {
@@ -47,7 +47,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
             // New functions have no name yet; validation of the checked elements reports that as a
             // warning at execution time.
             ICustomFunction customInitializeFunction = new CustomFunction();
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomInitializeFunctions).Add(customInitializeFunction);
+            this.CustomInitializeFunctions.Add(customInitializeFunction);
             return customInitializeFunction;
         }
 
@@ -56,7 +56,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         /// </summary>
         public void AddCustomInitializeFunction(ICustomFunction customInitializeFunction)
         {
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomInitializeFunctions).Add(customInitializeFunction);
+            this.CustomInitializeFunctions.Add(customInitializeFunction);
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         /// </summary>
         public void RemoveCustomInitializeFunction(ICustomFunction customInitializeFunction)
         {
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomInitializeFunctions).Remove(customInitializeFunction);
+            this.CustomInitializeFunctions.Remove(customInitializeFunction);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         public ICustomFunction AddNewCustomStartFunction()
         {
             ICustomFunction customStartFunction = new CustomFunction();
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomStartFunctions).Add(customStartFunction);
+            this.CustomStartFunctions.Add(customStartFunction);
             return customStartFunction;
         }
 
@@ -82,7 +82,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         /// </summary>
         public void AddCustomStartFunction(ICustomFunction customStartFunction)
         {
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomStartFunctions).Add(customStartFunction);
+            this.CustomStartFunctions.Add(customStartFunction);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         /// </summary>
         public void RemoveCustomStartFunction(ICustomFunction customStartFunction)
         {
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomStartFunctions).Remove(customStartFunction);
+            this.CustomStartFunctions.Remove(customStartFunction);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
             // Same as AddNewCustomStartFunction for the stop group; overloaded with the method
             // that takes an existing function.
             ICustomFunction customStopFunction = new CustomFunction();
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomStopFunctions).Add(customStopFunction);
+            this.CustomStopFunctions.Add(customStopFunction);
             return customStopFunction;
         }
 
@@ -110,7 +110,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         /// </summary>
         public void AddCustomStopFunction(ICustomFunction customStopFunction)
         {
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomStopFunctions).Add(customStopFunction);
+            this.CustomStopFunctions.Add(customStopFunction);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
         /// </summary>
         public void RemoveCustomStopFunction(ICustomFunction customStopFunction)
         {
-            ((ReadOnlyElementCollection<ICustomFunction>)this.CustomStopFunctions).Remove(customStopFunction);
+            this.CustomStopFunctions.Remove(customStopFunction);
         }
 
         /// <summary>
