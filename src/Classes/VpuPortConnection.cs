@@ -88,8 +88,8 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
                 {
                     // Destinations whose Owner is null are skipped, so the array never holds null.
                     vpuPortSet.UnionWith(
-                        destinations.Where(connection => connection.Owner != null)
-                            .Select(connection => connection.Owner));
+                        destinations.Where(element => element.Owner != null)
+                            .Select(element => element.Owner));
                 }
 
                 // A fresh array is built on every read; loops that disconnect while iterating work

@@ -244,7 +244,7 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
       /// <inheritdoc />
       public new ConstraintSeverity? Validate(ValidationPhase currentPhase)
       {
-         ConstraintSeverity? returnType = null;
+         ConstraintSeverity? result = null;
          var vectorialVpuPort = Owner as IVectorialVpuPort;
          // Scalar ports skip this check entirely and always return null.
          if (vectorialVpuPort != null)
@@ -268,11 +268,11 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Classes
                OffSimMessageForwarder.Submit(new VpuPortConnectionInvalidMessage(vectorialVpuPort.Name, vectorialVpuPort.Id, Convert.ToInt32(this.elementIndex), Convert.ToInt32(vectorialVpuPort.ArraySize)));
                // Example: an element index of 4 on a port with ArraySize 4 is out of range,
                // because valid indices are 0 to 3.
-               returnType = ConstraintSeverity.Info;
+               result = ConstraintSeverity.Info;
             }
          }
 
-         return returnType;
+         return result;
       }
       #endregion
    }

@@ -61,10 +61,10 @@ namespace torneTec.Veos.Common.Libraries.VeosObjectModel.Internal.Validation.Con
             {
                var objectLink = this.GetObjectLink();
                // One message is added for each item that UniquenessCheck reports as non-unique.
-               foreach (var nonUnqiueNamedObject in uniquenessCheck.NonUniqueItems)
+               foreach (var nonUniqueNamedObject in uniquenessCheck.NonUniqueItems)
                {
                   // The property name is lowercased so it fits into the message text.
-                  OffSimRawMessage message = new NamespaceViolationErrorMessage(objectLink.Item2, objectLink.Item1, this.CurrentOrder.PropertyName.ToLowerInvariant(), nonUnqiueNamedObject.Name);
+                  OffSimRawMessage message = new NamespaceViolationErrorMessage(objectLink.Item2, objectLink.Item1, this.CurrentOrder.PropertyName.ToLowerInvariant(), nonUniqueNamedObject.Name);
                   this.AppendMessage(message);
                }
 
